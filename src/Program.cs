@@ -73,8 +73,11 @@ namespace TELTANOR.OutlookClickToDial.Tray
 			{
 				// Inter-process messaging needs to be unique per user
 				NTAccount account = new NTAccount(Environment.UserDomainName, Environment.UserName);
-				SecurityIdentifier sid = account.Translate(typeof(SecurityIdentifier)) as SecurityIdentifier;
-				string channelName = string.Format("ClickToDialTray-{0}", sid);
+				// Mono maps no user accounts; there the user name keeps the channel unique per user.
+				SecurityIdentifier sid = null;
+				try { sid = account.Translate(typeof(SecurityIdentifier)) as SecurityIdentifier; }
+				catch (IdentityNotMappedException) { }
+				string channelName = string.Format("ClickToDialTray-{0}", (object)sid ?? Environment.UserName);
 				IpcServerChannel channel = null;
 				try
 				{
@@ -85,7 +88,10 @@ namespace TELTANOR.OutlookClickToDial.Tray
 						properties.Add("portName", channelName);
 						properties.Add("exclusiveAddressUse", false);
 						// Limits connections to the current user's account.
-						properties.Add("authorizedGroup", sid.Translate(typeof(NTAccount)).Value);
+						if (sid != null)
+						{
+							properties.Add("authorizedGroup", sid.Translate(typeof(NTAccount)).Value);
+						}
 
 						// Register IPC channel
 						channel = ChannelServices.GetChannel(channelName) as IpcServerChannel;
@@ -102,7 +108,8 @@ namespace TELTANOR.OutlookClickToDial.Tray
 
 						if (number != null)
 						{
-							DialNumberForm.DefaultInstance.PrepareDialNumber(number);
+							// The proxy restores URL-escaped spaces, as for a second launch.
+							DialNumberForm.DefaultInstance.ApplicationInstance.PrepareDialNumber(number);
 							DialNumberForm.DefaultInstance.ShowAndBringToFront();
 						}
 						else
