@@ -77,7 +77,7 @@ namespace TELTANOR.OutlookClickToDial.BusinessLogic
 			}
 			catch (WebException ex)
 			{
-				throw new PhoneCommunicationException(string.Format("{0} could not be reached: {1} ", url, ex.Message), ex);
+				throw new PhoneCommunicationException(string.Format("The request to {0} failed: {1} ", url, ex.Message), ex);
 			}
 			catch (XmlException ex)
 			{

@@ -27,7 +27,7 @@ namespace TELTANOR.Components.Activation.Windows.Forms
 			MaximizeBox = false;
 			MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterScreen;
-			ClientSize = new System.Drawing.Size(280, 120);
+			ClientSize = new System.Drawing.Size(280, 140);
 		}
 
 		public string AutoUpdateProductName { get; set; }
