@@ -75,8 +75,13 @@ namespace TELTANOR.OutlookClickToDial.Tray
 				NTAccount account = new NTAccount(Environment.UserDomainName, Environment.UserName);
 				// Mono maps no user accounts; there the user name keeps the channel unique per user.
 				SecurityIdentifier sid = null;
-				try { sid = account.Translate(typeof(SecurityIdentifier)) as SecurityIdentifier; }
-				catch (IdentityNotMappedException) { }
+				try
+				{
+					sid = account.Translate(typeof(SecurityIdentifier)) as SecurityIdentifier;
+				}
+				catch (IdentityNotMappedException)
+				{
+				}
 				string channelName = string.Format("ClickToDialTray-{0}", (object)sid ?? Environment.UserName);
 				IpcServerChannel channel = null;
 				try
