@@ -18,7 +18,7 @@ namespace TELTANOR.OutlookClickToDial.BusinessLogic
 		internal static string FilePath = Path.Combine(
 			Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Click to Dial", "Settings.xml");
 
-		public static AppSettings Current { get; private set; } = Load();
+		public static AppSettings Current { get; private set; }
 
 		[Category(DialingRulesCategory), Description("Dial the number as + country code and number (E.164).")]
 		public bool EnableE164Dialing { get; set; }

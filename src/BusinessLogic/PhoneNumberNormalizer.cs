@@ -85,7 +85,7 @@ namespace TELTANOR.OutlookClickToDial.BusinessLogic
 			{
 				return "+" + homeCountryCode + number;
 			}
-			string areaCode = homeAreaCodes.FirstOrDefault(code => number.StartsWith(code));
+			string areaCode = homeAreaCodes.FirstOrDefault(code => StartsWith(number, code));
 			if (areaCode != null)
 			{
 				// A local call
