@@ -40,7 +40,7 @@ namespace TELTANOR.OutlookClickToDial.Tray
 				{
 					// Starts without the Dial form
 					background = true;
-					specifiedNumber = (args.Length > 2) ? args[2] : null;
+					specifiedNumber = (args.Length > 2) ? args[2].ToLower() : null;
 				}
 				else
 				{
