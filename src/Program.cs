@@ -170,7 +170,8 @@ namespace TELTANOR.OutlookClickToDial.Tray
 				{
 					if (remoteObjectRef != null)
 					{
-						RemotingServices.Unmarshal(remoteObjectRef);
+						// Unmarshal gives back the published object, so Disconnect stops serving it.
+						RemotingServices.Disconnect((MarshalByRefObject)RemotingServices.Unmarshal(remoteObjectRef));
 					}
 					if (channel != null)
 					{
