@@ -251,6 +251,7 @@ namespace TELTANOR.OutlookClickToDial.Tray
 				ShowCheckForUpdate = true
 			};
 			about.ShowDialog();
+			about.Dispose();
 
 			// Close if trial expires
 			if (!ActivationHelper.ActivationWizard.ActivationService.ActivationProduct.IsActivated &&
