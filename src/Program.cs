@@ -54,10 +54,10 @@ namespace TELTANOR.OutlookClickToDial.Tray
 					{
 						// Takes everything after the first colon, e.g. "callto:+1 555" gives "+1
 						// 555". A bare "tel:" leaves number null.
-						int remaining = specifiedNumber.IndexOf(':');
-						if (remaining < specifiedNumber.Length - 1)
+						int colonIndex = specifiedNumber.IndexOf(':');
+						if (colonIndex < specifiedNumber.Length - 1)
 						{
-							number = specifiedNumber.Substring(remaining + 1, specifiedNumber.Length - remaining - 1);
+							number = specifiedNumber.Substring(colonIndex + 1, specifiedNumber.Length - colonIndex - 1);
 						}
 					}
 					else
