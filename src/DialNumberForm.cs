@@ -159,7 +159,7 @@ namespace TELTANOR.OutlookClickToDial.Tray
 		/// Lets Program create the window handle without showing the form. The proxy's Invoke calls
 		/// need a handle to exist.
 		/// </summary>
-		public void CreateHandle()
+		public new void CreateHandle()
 		{
 			base.CreateHandle();
 		}
